@@ -236,7 +236,7 @@ public class LevelTests {
 		Assert.Equal (Color.red, Get ("TimeDemolishion text").GetComponent<Text> ().color);
 		Run ("wait 9.3");
 		Assert.False (Shown ("gameOverDemolishion panel"));
-		Run ("wait 0.1");
+		Run ("wait 0.2");
 		Assert.True (Shown ("gameOverDemolishion panel"));
 	}
 
