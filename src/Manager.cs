@@ -62,7 +62,7 @@ public class Manager : MonoBehaviour {
 	GameObject closePassText;
 	GameObject slowdown_dialog;
 	GameObject jumpBonus_dialog;
-	GameObject slowdown_1KM;
+	GameObject reward_dialog;
 	GameObject cooldriver_dialog;
 	GameObject speedlimit_flash;
 	GameObject coinsParticle;
@@ -228,8 +228,8 @@ slowdown_dialog.SetActive(false); //slowdown message hide at first
 jumpBonus_dialog =GameObject.Find ("Dialog_JumpBonus");
 jumpBonus_dialog.SetActive(false); //jump bonus message hide at first
 
-slowdown_1KM =GameObject.Find ("Dialog_1KM");
-slowdown_1KM.SetActive(false); //reward message hide at first
+reward_dialog =GameObject.Find ("Dialog_1KM");
+reward_dialog.SetActive(false); //reward message hide at first
 
 speedlimit_flash = GameObject.Find("ImageFlash");
 speedlimit_flash.SetActive(false);
@@ -769,8 +769,8 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 		if (dist1KM == false) {
 			dist1KM = true; //stop multiple rewards piece		
 
-			slowdown_1KM.SetActive (true);
-			slowdown_1KM.GetComponent<Text> ().text = "1KM!" + "\n" + "+5 POINTS"; //reward text
+			reward_dialog.SetActive (true);
+			reward_dialog.GetComponent<Text> ().text = "1KM!" + "\n" + "+5 POINTS"; //reward text
 			scoreText.GetComponent<Text> ().color = Color.red;
 			AddPoints_1KM ();
 			audioS.PlayOneShot (sound_jumpbonus);
@@ -780,14 +780,14 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 			if (!PlayerPrefs.HasKey ("UnlockedWheelie")) {
 				yield return new WaitForSeconds (2f);
 				scoreTextColorBasic ();
-				slowdown_1KM.GetComponent<Text> ().text = "WHEELIE UNLOCKED!"; 
+				reward_dialog.GetComponent<Text> ().text = "WHEELIE UNLOCKED!"; 
 				audioS.PlayOneShot (sound_unlockeWheelie);
 				Unlock_Wheelie ();
 			}
 
 			yield return new WaitForSeconds (2f);
 			scoreTextColorBasic ();
-			slowdown_1KM.SetActive (false); 
+			reward_dialog.SetActive (false); 
 		}
 
 	}
@@ -797,8 +797,8 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 
 		if (dist2KM == false) {
 			dist2KM = true;			
-			slowdown_1KM.SetActive (true);
-			slowdown_1KM.GetComponent<Text> ().text = "2KM!" + "\n" + "+10 POINTS"; //reward text
+			reward_dialog.SetActive (true);
+			reward_dialog.GetComponent<Text> ().text = "2KM!" + "\n" + "+10 POINTS"; //reward text
 			scoreText.GetComponent<Text> ().color = Color.red;
 			AddPoints_2KM ();
 			audioS.PlayOneShot (sound_jumpbonus);
@@ -809,13 +809,13 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 				audioS.PlayOneShot (sound_unlockeWheelie);
 				Unlock_Handbrake ();
 				scoreTextColorBasic ();
-				slowdown_1KM.GetComponent<Text> ().text = "HANDBRAKE UNLOCKED!"; //reward text
+				reward_dialog.GetComponent<Text> ().text = "HANDBRAKE UNLOCKED!"; //reward text
 			}
 
 
 			yield return new WaitForSeconds (2f);
 			scoreTextColorBasic ();
-			slowdown_1KM.SetActive (false);
+			reward_dialog.SetActive (false);
 		}
 
 	}
@@ -826,8 +826,8 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 
 		if (dist5KM == false) {
 			dist5KM = true;			
-			slowdown_1KM.SetActive (true);
-			slowdown_1KM.GetComponent<Text> ().text = "5KM!" + "\n" + "+25 POINTS"; //reward text
+			reward_dialog.SetActive (true);
+			reward_dialog.GetComponent<Text> ().text = "5KM!" + "\n" + "+25 POINTS"; //reward text
 			scoreText.GetComponent<Text> ().color = Color.red;
 			AddPoints_5KM ();
 			audioS.PlayOneShot (sound_jumpbonus);
@@ -838,13 +838,13 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 				audioS.PlayOneShot (sound_unlockeWheelie);
 				Unlock_Trucker ();
 				scoreTextColorBasic ();
-				slowdown_1KM.GetComponent<Text> ().text = "TRUCKER UNLOCKED!"; //reward text
+				reward_dialog.GetComponent<Text> ().text = "TRUCKER UNLOCKED!"; //reward text
 			}
 
 
 			yield return new WaitForSeconds (2f);
 			scoreTextColorBasic ();
-			slowdown_1KM.SetActive (false);
+			reward_dialog.SetActive (false);
 		}
 
 	}
@@ -854,8 +854,8 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 
 		if (dist10KM == false) {
 			dist10KM = true;			
-			slowdown_1KM.SetActive (true);
-			slowdown_1KM.GetComponent<Text> ().text = "10KM!" + "\n" + "+50 POINTS"; //reward text
+			reward_dialog.SetActive (true);
+			reward_dialog.GetComponent<Text> ().text = "10KM!" + "\n" + "+50 POINTS"; //reward text
 			scoreText.GetComponent<Text> ().color = Color.red;
 			AddPoints_10KM ();
 			audioS.PlayOneShot (sound_jumpbonus);
@@ -866,13 +866,13 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 				audioS.PlayOneShot (sound_unlockeWheelie);
 				Unlock_Robber ();
 				scoreTextColorBasic ();
-				slowdown_1KM.GetComponent<Text> ().text = "ROBBER UNLOCKED!"; //reward text
+				reward_dialog.GetComponent<Text> ().text = "ROBBER UNLOCKED!"; //reward text
 			}
 
 
 			yield return new WaitForSeconds (2f);
 			scoreTextColorBasic ();
-			slowdown_1KM.SetActive (false);
+			reward_dialog.SetActive (false);
 		}
 
 	}
@@ -883,8 +883,8 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 
 		if (dist15KM == false) {
 			dist15KM = true;			
-			slowdown_1KM.SetActive (true);
-			slowdown_1KM.GetComponent<Text> ().text = "15KM!" + "\n" + "+75 POINTS"; //reward text
+			reward_dialog.SetActive (true);
+			reward_dialog.GetComponent<Text> ().text = "15KM!" + "\n" + "+75 POINTS"; //reward text
 			scoreText.GetComponent<Text> ().color = Color.red;
 			AddPoints_15KM ();
 			audioS.PlayOneShot (sound_jumpbonus);
@@ -895,13 +895,13 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 				audioS.PlayOneShot (sound_unlockeWheelie);
 				Unlock_Chick ();
 				scoreTextColorBasic ();
-				slowdown_1KM.GetComponent<Text> ().text = "CHICK UNLOCKED!"; //reward text
+				reward_dialog.GetComponent<Text> ().text = "CHICK UNLOCKED!"; //reward text
 			}
 
 
 			yield return new WaitForSeconds (2f);
 			scoreTextColorBasic ();
-			slowdown_1KM.SetActive (false);
+			reward_dialog.SetActive (false);
 		}
 
 	}
@@ -911,8 +911,8 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 
 		if (dist20KM == false) {
 			dist20KM = true;			
-			slowdown_1KM.SetActive (true);
-			slowdown_1KM.GetComponent<Text> ().text = "20KM!" + "\n" + "+100 POINTS"; //reward text
+			reward_dialog.SetActive (true);
+			reward_dialog.GetComponent<Text> ().text = "20KM!" + "\n" + "+100 POINTS"; //reward text
 			scoreText.GetComponent<Text> ().color = Color.red;
 			AddPoints_20KM ();
 			audioS.PlayOneShot (sound_jumpbonus);
@@ -923,13 +923,13 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 				audioS.PlayOneShot (sound_unlockeWheelie);
 				Unlock_Emo ();
 				scoreTextColorBasic ();
-				slowdown_1KM.GetComponent<Text> ().text = "EMO UNLOCKED!"; //reward text
+				reward_dialog.GetComponent<Text> ().text = "EMO UNLOCKED!"; //reward text
 			}
 
 
 			yield return new WaitForSeconds (2f);
 			scoreTextColorBasic ();
-			slowdown_1KM.SetActive (false);
+			reward_dialog.SetActive (false);
 		}
 
 	}
@@ -939,8 +939,8 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 
 		if (dist50KM == false) {
 			dist50KM = true;			
-			slowdown_1KM.SetActive (true);
-			slowdown_1KM.GetComponent<Text> ().text = "50KM!" + "\n" + "+500 POINTS"; //reward text
+			reward_dialog.SetActive (true);
+			reward_dialog.GetComponent<Text> ().text = "50KM!" + "\n" + "+500 POINTS"; //reward text
 			scoreText.GetComponent<Text> ().color = Color.red;
 			AddPoints_50KM ();
 			audioS.PlayOneShot (sound_jumpbonus);
@@ -951,13 +951,13 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 				audioS.PlayOneShot (sound_unlockeWheelie);
 				Unlock_Firefigher ();
 				scoreTextColorBasic ();
-				slowdown_1KM.GetComponent<Text> ().text = "FIREFIGHTER UNLOCKED!"; //reward text
+				reward_dialog.GetComponent<Text> ().text = "FIREFIGHTER UNLOCKED!"; //reward text
 			}
 
 
 			yield return new WaitForSeconds (2f);
 			scoreTextColorBasic ();
-			slowdown_1KM.SetActive (false);
+			reward_dialog.SetActive (false);
 		}
 
 	}
