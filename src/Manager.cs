@@ -362,37 +362,37 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 				// gives exactly 1, 2 and so on for any distance within 0.005 km of the mark. This
 				// gives a window of several frames instead of one float value that may never be
 				// hit exactly.
-				float scoreRoundVsDistance = Mathf.Round (distance * 100f) / 100f; //why round one more? otherwise rarely not getting rewards, if miss '2'KM and start counting '4'KM
+				float roundedDistance = Mathf.Round (distance * 100f) / 100f; //why round one more? otherwise rarely not getting rewards, if miss '2'KM and start counting '4'KM
 				// Endless mode moves startTime forward every frame. It is only read in the game
 				// over branch, and there only as the base for timeProgress.
 				startTime = Time.time; //counter of checking if miss 1.0f(beggining rare not showing jump bonus dialog if jump really early...restart of the level start timer)
 				//REWARDS GOALS 
 				//1KM reward
-				if (scoreRoundVsDistance == 1) {
+				if (roundedDistance == 1) {
 					StartCoroutine (showDialog_1KM ());
 				}
 				//2KM reward
-				if (scoreRoundVsDistance == 2) {
+				if (roundedDistance == 2) {
 					StartCoroutine (showDialog_2KM ());
 				}
 				//5KM reward
-				if (scoreRoundVsDistance == 5) {
+				if (roundedDistance == 5) {
 					StartCoroutine (showDialog_5KM ());
 				}
 				//10KM reward
-				if (scoreRoundVsDistance == 10) {
+				if (roundedDistance == 10) {
 					StartCoroutine (showDialog_10KM ());
 				}
 				//15KM reward
-				if (scoreRoundVsDistance == 15) {
+				if (roundedDistance == 15) {
 					StartCoroutine (showDialog_15KM ());
 				}
 				//20KM reward
-				if (scoreRoundVsDistance == 20) {
+				if (roundedDistance == 20) {
 					StartCoroutine (showDialog_20KM ());
 				}
 				//50KM reward
-				if (scoreRoundVsDistance == 50) {
+				if (roundedDistance == 50) {
 					StartCoroutine (showDialog_50KM ());
 				}
 
