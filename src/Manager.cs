@@ -434,8 +434,7 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 
 				} else { //tick on gui if timer going on
 					// Minutes and zero-padded seconds. For example, 75 seconds shows as 1:15.
-					string textTime = string.Format ("{0}:{1:00}", (int)guiTime / 60, (int)guiTime % 60); //must have 00 format
-					timerText.GetComponent<Text> ().text = textTime; //real timer                
+					timerText.GetComponent<Text> ().text = string.Format ("{0}:{1:00}", (int)guiTime / 60, (int)guiTime % 60); //real timer, must have 00 format
 				}
 
 			}
@@ -488,7 +487,7 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 			countDown -= Time.deltaTime;
 			//when reach zero show 'gameover'
 			if (countDown > 0.5f) { //if not 0.5f, shows zero after 'Smash!!!' 
-				countDownText.GetComponent<Text> ().text = string.Empty + countDown.ToString ("f0"); //Countdown at the beggining of the game
+				countDownText.GetComponent<Text> ().text = countDown.ToString ("f0"); //Countdown at the beggining of the game
 			} else {         
 				countDownText.GetComponent<Text> ().color = Color.red; 
 				countDownText.GetComponent<Text> ().text = "SMASH!"; //Countdown at the beggining of the game
@@ -1381,7 +1380,7 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 		gameUI.SetActive (false);
 		gameOverPanel.SetActive (true);
 		distanceObject.GetComponent<Text> ().text = distance.ToString ("f2") + " KM"; 
-		coinText.GetComponent<Text> ().text = string.Empty + (int)scorePoints;
+		coinText.GetComponent<Text> ().text = ((int)scorePoints).ToString ();
 
 
 		if (!PlayerPrefs.HasKey ("MusicOff")) {
@@ -1477,7 +1476,7 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 			//gp
 			GPautentication.Instance.UpdateLeaderboardsEndDemoLevel();
 		}
-		scoreDemolishionEndText.GetComponent<Text> ().text = string.Empty + (int)scoreDemolishionPoints;
+		scoreDemolishionEndText.GetComponent<Text> ().text = ((int)scoreDemolishionPoints).ToString ();
 
 		//scratch sound
 		if (!PlayerPrefs.HasKey ("MusicOff")) {
