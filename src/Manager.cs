@@ -1291,7 +1291,7 @@ if (!PlayerPrefs.HasKey ("Steer_Arrows")) {
 	{
 		if (gameOver == true) {
 			optionsPanel.SetActive (false);
-
+			gameOverPanel.SetActive (true);
 		}
 
 

@@ -265,6 +265,10 @@ public class LevelTests {
 		Assert.Equal (1, Time.timeScale);
 		Assert.True (Shown ("options panel"));
 		Assert.False (Shown ("game_over_panel"));
+
+		Run ("Manager.closeOptionsPanel");
+		Assert.True (Shown ("game_over_panel"));
+		Assert.False (Shown ("options panel") || Shown ("Game UI"));
 	}
 
 	[Fact]
